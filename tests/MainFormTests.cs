@@ -173,5 +173,28 @@ namespace TRConfigTool.Tests
                 Assert.Equal("80ff", jointIOStatus.GetData());
             }
         }
+
+        [Fact]
+        public void SavedValuesComeBackOnOpen()
+        {
+            File.WriteAllText("ConfigTool.xml", shippedXml_);
+            using (var form = new MainForm())
+            {
+                IMyControl[] inputs = new[] { "name", "interval", "enabled", "mode" }
+                    .Select(id => (IMyControl)Find<Control>(form, id)).ToArray();
+                string[] saved = { "Unit 2", "120", "0", "2" };
+                for (int i = 0; i < inputs.Length; ++i)
+                {
+                    inputs[i].SetData(saved[i]);
+                }
+                form.SaveData("values.txt");
+                foreach (IMyControl input in inputs)
+                {
+                    input.SetData("1");
+                }
+                form.OpenData("values.txt");
+                Assert.Equal(saved, inputs.Select(input => input.GetData()));
+            }
+        }
     }
 }
