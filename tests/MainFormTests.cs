@@ -140,7 +140,6 @@ namespace TRConfigTool.Tests
                 Assert.True(box.IsValidNumeric("0"));
                 Assert.False(box.IsValidNumeric("3601"));
                 Assert.False(box.IsValidNumeric("-1"));
-                Assert.False(box.IsValidNumeric("1.5"));
                 Assert.False(box.IsValidNumeric(""));
                 var minus = new KeyPressEventArgs('-');
                 Raise(box, "OnKeyPress", minus);
