@@ -31,7 +31,8 @@ namespace TRConfigTool
             Controls.Add(menuStrip);
             MainMenuStrip = menuStrip;
         }
-        // 値をファイルから読み込みます。A shorter file leaves the later inputs as they are.
+        // 値をファイルから読み込みます
+        // A shorter file leaves the later inputs as they are.
         public void OpenData(string path)
         {
             string[] lines = File.ReadAllLines(path);

@@ -1,8 +1,9 @@
 /*
- * Edit box for a whole number. Negative, the limits and the allowed values are set first, then
- * SetNumericType applies them: only digits, Backspace and, when Negative, a minus sign can be
- * typed, MaxLength fits the longest of the limits and allowed values, and text that breaks the
- * rules is refused when the user leaves the box. Limits not given are those of Int64.
+ * Edit box for a whole number, whose value is its text as in MyTextBox. Negative, the limits and
+ * the allowed values are set first, then SetNumericType applies them: only digits, Backspace and,
+ * when Negative, a minus sign can be typed, MaxLength fits the longest of the limits and allowed
+ * values, and text that breaks the rules is refused when the user leaves the box. Limits not
+ * given are those of Int64.
  */
 using System;
 using System.Collections.Generic;
@@ -11,7 +12,7 @@ using System.Windows.Forms;
 
 namespace TRConfigTool
 {
-    class MyNumericTextBox : TextBox, IMyControl
+    class MyNumericTextBox : MyTextBox
     {
         private long minNumeric_ = Int64.MinValue;
         private long maxNumeric_ = Int64.MaxValue;
@@ -19,16 +20,6 @@ namespace TRConfigTool
         private List<long> validValues_ = new List<long>();
         // 負数を許可するか
         public bool Negative { get; set; }
-        // 値の取得
-        public string GetData()
-        {
-            return this.Text;
-        }
-        // 値の設定
-        public void SetData(string text)
-        {
-            this.Text = text;
-        }
         public void SetMinNumeric(long value)
         {
             minNumeric_ = value;
