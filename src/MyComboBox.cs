@@ -28,7 +28,7 @@ namespace TRConfigTool
                 if(item.Value == text)
                 {
                     string data = item.Key;
-                    int index = FindString(data);
+                    int index = Items.IndexOf(data);
                     SelectedIndex = index;
                 }
             }

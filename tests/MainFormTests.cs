@@ -116,15 +116,20 @@ namespace TRConfigTool.Tests
         [Fact]
         public void ComboBoxShowsTextsAndStoresValues()
         {
-            File.WriteAllText("ConfigTool.xml", shippedXml_);
+            File.WriteAllText("ConfigTool.xml", shippedXml_.Replace("Auto</Item>", "Auto</Item><Item value=\"3\">Au</Item><Item value=\"4\">auto</Item>"));
             using (var form = new MainForm())
             {
                 var comboBox = Find<MyComboBox>(form, "mode");
-                Assert.Equal(new[] { "Off", "On", "Auto" }, comboBox.Items.Cast<string>());
+                Assert.Equal(new[] { "Off", "On", "Auto", "Au", "auto" }, comboBox.Items.Cast<string>());
                 Assert.Equal("1", comboBox.GetData());
                 comboBox.SetData("2");
                 Assert.Equal("Auto", comboBox.SelectedItem);
                 Assert.Equal("2", comboBox.GetData());
+                // A text that starts another, or differs from it only in case, is still selected itself.
+                comboBox.SetData("3");
+                Assert.Equal("3", comboBox.GetData());
+                comboBox.SetData("4");
+                Assert.Equal("4", comboBox.GetData());
             }
         }
 
