@@ -11,7 +11,7 @@ namespace TRConfigTool
 			Click += new EventHandler(MediaType_Click);
 		}
 
-		#region IMyControl ƒƒ“ƒo
+		#region IMyControl メンバ
 
 		public string GetData()
 		{
