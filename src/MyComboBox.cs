@@ -27,9 +27,7 @@ namespace TRConfigTool
             {
                 if(item.Value == text)
                 {
-                    string data = item.Key;
-                    int index = Items.IndexOf(data);
-                    SelectedIndex = index;
+                    SelectedIndex = Items.IndexOf(item.Key);
                 }
             }
         }

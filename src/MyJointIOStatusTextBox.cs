@@ -29,8 +29,7 @@ namespace TRConfigTool
             var jointIOStatusDialog = new JointIOStatusDialog();
             // Text is parsed in base 16, so it must hold hex digits before the dialog opens.
             jointIOStatusDialog.JointIOStatus = Convert.ToUInt32(Text, 16);
-            DialogResult res = jointIOStatusDialog.ShowDialog();
-            if (res == DialogResult.OK)
+            if (jointIOStatusDialog.ShowDialog() == DialogResult.OK)
             {
                 // For example, a status of 255 is shown as "00ff".
                 Text = string.Format("{0:x4}", jointIOStatusDialog.JointIOStatus);
